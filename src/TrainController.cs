@@ -12,6 +12,7 @@ public class TrainController : MonoBehaviour {
 	public bool Breaking;
 	public static TrainController instance;
 	public Slider AccelSlider;
+	public AccelLever AccelLiver;
 	public CamView CurCamView;
 	public Transform[] CamPoses;
 	public GameObject TrainOnTrack;
@@ -509,8 +510,8 @@ HornXP.SetActive(true);
 		{
 			BGSoundManager.instance.PlayDoorOpenSound ();
 			TrainOnTrack.SendMessage ("OpenAllDoors");
-			// After opening, DoorCanbeClosed stays false here; it is expected to be set elsewhere
-			// once boarding is done.
+			// After opening, DoorCanbeClosed stays false here; the train's doors set it once the
+			// passengers have boarded.
 			DoorCanbeClosed = false;
 			HideDoorButton ();
 		}

@@ -1,0 +1,8 @@
+/// <summary>
+/// State of a level.
+/// </summary>
+public enum Gamestate {
+	Active,
+	Paused,
+	LevelCompleted
+}

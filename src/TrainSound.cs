@@ -1,0 +1,21 @@
+using UnityEngine;
+
+/// <summary>
+/// Train sounds; Sources[1] is the moving sound.
+/// </summary>
+public class TrainSound : MonoBehaviour {
+	public static TrainSound instance;
+	public AudioSource[] Sources;
+	void Awake()
+	{
+		instance = this;
+	}
+	public void StartMovingSound()
+	{
+		Sources [1].Play ();
+	}
+	public void StopMovingSound()
+	{
+		Sources [1].Stop ();
+	}
+}
