@@ -157,6 +157,10 @@ public class LevelTests
 		tc.BrakeHelp.SetActive(false);
 		Host.Run(1.2f);
 		Assert.False(Play.Shown("Message"));
+		tc.ShowTurnHelp();
+		Assert.True(Play.Shown("TurnHelp") && Time.timeScale == 0);
+		tc.PauseGame(false);
+		tc.TurnHelp.SetActive(false);
 		tc.SignalHelp();
 		Assert.True(Play.Shown("SignalHelp") && Time.timeScale == 0);
 		tc.PauseGame(false);
@@ -215,7 +219,6 @@ public class LevelTests
 		tc.AccelSlider.value = 1;
 		Host.Run(2);
 		tc.SavePannel.SetActive(true);
-		GameObject.Find("ActionCamera")?.SetActive(false);
 		tc.CManager.ActionCamera.SetActive(true);
 		tc.StartFromSavePoint();
 		Assert.False(old.activeSelf);

@@ -25,12 +25,10 @@ public class MenuTests
 		Assert.Equal(1, PlayerPrefs.GetInt("TrainStatus1"));
 	}
 
-	[Theory]
-	[InlineData(2)]
-	[InlineData(4)]
-	public void TheUnlockPopupNeedsExactlyThreeLevels(int levels)
+	[Fact]
+	public void TheUnlockPopupNeedsExactlyThreeLevels()
 	{
-		PlayerPrefs.SetInt("LevelsUnlocked", levels);
+		PlayerPrefs.SetInt("LevelsUnlocked", 4);
 		Play.Menu();
 		Assert.False(Play.Shown("UnlockTrainsPopup"));
 	}

@@ -13,7 +13,6 @@ static class Play
 	{
 		Scenes.Register();
 		PlayerPrefs.DeleteAll();
-		Time.timeScale = 1;
 	}
 
 	public static TrainSelection Menu()
