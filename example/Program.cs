@@ -29,9 +29,7 @@ public static class Program {
 		Host.Run (1.1f);
 		tc = TrainController.instance;
 		Level ("level started");
-		// The objective popup's button.
-		ObjectivePopUp.instance.gameObject.SetActive (false);
-		tc.ShowDoorButton ();
+		Scenes.ObjectiveButton ();
 		Board ("first platform");
 		tc.AccelSlider.value = 0.5f;
 		Host.Run (4);

@@ -22,6 +22,15 @@ public static class Scenes {
 		trigger.SendMessage ("OnTriggerEnter", other.GetComponent<Collider> ());
 	}
 
+	/// <summary>
+	/// The objective popup's button (its OnClick): hides the popup and shows the door button.
+	/// </summary>
+	public static void ObjectiveButton()
+	{
+		ObjectivePopUp.instance.gameObject.SetActive (false);
+		TrainController.instance.ShowDoorButton ();
+	}
+
 	static GameObject Obj(string name, Transform parent = null, bool active = true)
 	{
 		GameObject go = new GameObject (name);

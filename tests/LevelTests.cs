@@ -21,8 +21,7 @@ public class LevelTests
 		Host.Run(1);
 		Assert.True(tc.GameStarted);
 		Assert.Equal("359", tc.TimerText.text);
-		ObjectivePopUp.instance.gameObject.SetActive(false);
-		tc.ShowDoorButton();
+		Scenes.ObjectiveButton();
 		Assert.Equal("Open", tc.DoorButton.GetComponent<UnityEngine.UI.Image>().sprite.name);
 
 		Play.Level(1, 3);

@@ -32,11 +32,10 @@ static class Play
 	}
 
 	/// <summary>The objective popup's button, then boarding at the first platform.</summary>
-	public static TrainController Started(int level = 1, int train = 1)
+	public static TrainController Started(int level = 1)
 	{
-		TrainController tc = Level(level, train);
-		ObjectivePopUp.instance.gameObject.SetActive(false);
-		tc.ShowDoorButton();
+		TrainController tc = Level(level);
+		Scenes.ObjectiveButton();
 		Board(tc);
 		return tc;
 	}

@@ -12,8 +12,7 @@ public class StationTests
 	public void BoardingAtTheFirstPlatformGivesTheControls()
 	{
 		TrainController tc = Play.Level();
-		ObjectivePopUp.instance.gameObject.SetActive(false);
-		tc.ShowDoorButton();
+		Scenes.ObjectiveButton();
 		Assert.True(Play.Shown("DoorHelp1") && Play.Shown("Door 1"));
 		Assert.Equal("Open", DoorSprite(tc));
 		tc.DoorButtonAction();
