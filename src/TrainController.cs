@@ -65,7 +65,7 @@ public class TrainController : MonoBehaviour {
 	public GameObject Combo2;
 	public GameObject HornXP;
 	public GameObject SignalHelpr;
-	GameObject TrainsPaarent;
+	GameObject TrainsParent;
 	public Sprite[] DoorSprites;
 	int SelTrain;
 	public int SelectedTrain=1;
@@ -76,13 +76,13 @@ public class TrainController : MonoBehaviour {
 	void Awake()
 	{
 		UIControlles.SetActive (false);
-		TrainsPaarent = GameObject.Find ("PlayerTrains");
+		TrainsParent = GameObject.Find ("PlayerTrains");
 
 		// Trains are taken from the children of "PlayerTrains" in hierarchy order, so child order
 		// must match the SelTrain numbering that starts at 1.
-		Trains = new GameObject[TrainsPaarent.transform.childCount];
+		Trains = new GameObject[TrainsParent.transform.childCount];
 		for (int i = 0; i < Trains.Length; i++) {
-			Trains [i] = TrainsPaarent.transform.GetChild (i).gameObject;
+			Trains [i] = TrainsParent.transform.GetChild (i).gameObject;
 		}
 		if(BGSoundManager.instance)
 			BGSoundManager.instance.Sources [0].Stop (); 

@@ -19,9 +19,9 @@ public class TrainSelfControll : MonoBehaviour
 	{
 		instance = this;
 		// Each MoveTrain child gets a back-reference to this train.
-		MoveTrain[] temp=GetComponentsInChildren<MoveTrain> ();
-		for (int i = 0; i < temp.Length; i++) {
-			temp [i].Scont = this; 
+		MoveTrain[] moveTrains=GetComponentsInChildren<MoveTrain> ();
+		for (int i = 0; i < moveTrains.Length; i++) {
+			moveTrains [i].Scont = this; 
 		}
 	}
 	// Use this for initialization
