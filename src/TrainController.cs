@@ -103,7 +103,7 @@ public class TrainController : MonoBehaviour {
 		TrainOnTrack=Trains[SelTrain-1];
 		// An untouched copy of the selected train is cloned before play starts, so a restart from
 		// the save point begins from a clean state.
-		BackUpTrain=Instantiate(TrainOnTrack) as GameObject;
+		BackUpTrain=Instantiate(TrainOnTrack);
 		Trains [SelTrain-1].SetActive (true);
 		State = Gamestate.Active;
 		DoorCanbeClosed = false;
@@ -208,7 +208,6 @@ HornXP.SetActive(true);
 	/// <returns>The current level.</returns>
 	int AssignCurLevel()
 	{
-		string CurLevelName = Application.loadedLevelName;
 		int LevelIndex=PlayerPrefs.GetInt("SelectedLevel");
 		Debug.Log (LevelIndex);
 		return LevelIndex;
@@ -242,7 +241,7 @@ HornXP.SetActive(true);
 	{
 		// Clamping to a lower bound of 0 keeps negative XP penalties from taking the total below
 		// zero; the upper bound is just the sum itself.
-		TotalXP=Mathf.Clamp ((TotalXP + xp), 0, TotalXP + xp);
+		TotalXP=Mathf.Clamp (TotalXP + xp, 0, TotalXP + xp);
 		XPText.text = TotalXP.ToString ();
 	}
 	void LateUpdate()
@@ -346,9 +345,9 @@ HornXP.SetActive(true);
 			// The button shows the icon of the next view, which is why the sprite index is one
 			// ahead of the current view and falls back to 0 at the end.
 			if ((int)CurCamView < 8) {
-				CamBtn.sprite = allCamSprites [((int)CurCamView + 1)];
+				CamBtn.sprite = allCamSprites [(int)CurCamView + 1];
 			} else {
-				CamBtn.sprite = allCamSprites [(0)];
+				CamBtn.sprite = allCamSprites [0];
 			}
 			TrainOnTrack.SendMessage ("SetCam");
 			if (CurCamView == CamView.DriveView) {
@@ -670,7 +669,7 @@ HornXP.SetActive(true);
 		TrainOnTrack.SetActive (false);
 		// The active train is replaced by a fresh copy of the backup taken in Awake, and the
 		// cached components are fetched again for the new object.
-		TrainOnTrack=Instantiate(BackUpTrain) as GameObject;
+		TrainOnTrack=Instantiate(BackUpTrain);
 		Scon = TrainOnTrack.GetComponent<TrainSelfControll> ();
 		CManager = TrainOnTrack.GetComponent<CamManager> ();
 		TrainOnTrack.transform.position = SavePoint.transform.position;

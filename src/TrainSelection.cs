@@ -149,7 +149,7 @@ public GameObject Particle;
 	{
 		// Any running tween is stopped and the scale reset before the pop-in, so fast switching
 		// cannot leave the panel at a half-tweened size.
-		iTween.Stop (AllSpecs [index - 1].gameObject);
+		iTween.Stop (AllSpecs [index - 1]);
 		AllSpecs [index - 1].transform.localScale = new Vector3 (0.8f, 0.8f, 1.0f);
 		iTween.ScaleFrom (AllSpecs [index - 1], iTween.Hash ("x", 0.5f, "time", 0.5f, "easetype", iTween.EaseType.easeOutSine));
 

@@ -19,12 +19,12 @@ namespace UnityEngine
 
 		/// <summary>Copies a GameObject with its children and components; the copy's references to
 		/// its own parts point into the copy.</summary>
-		public static Object Instantiate(Object original)
+		public static T Instantiate<T>(T original) where T : Object
 		{
 			bool loading = Host.loading;
 			Host.loading = true;
 			var map = new Dictionary<Object, Object>();
-			GameObject copy = ((GameObject)original).Copy(null, map);
+			GameObject copy = (original as GameObject).Copy(null, map);
 			copy.name += "(Clone)";
 			foreach (MonoBehaviour c in map.Values.OfType<MonoBehaviour>())
 				for (Type t = c.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
@@ -32,7 +32,7 @@ namespace UnityEngine
 						f.SetValue(c, Map(f.GetValue(c), map));
 			Host.loading = loading;
 			copy.Wake();
-			return copy;
+			return copy as T;
 		}
 
 		static object Map(object value, Dictionary<Object, Object> map)
