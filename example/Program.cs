@@ -51,19 +51,9 @@ public static class Program {
 		Console.WriteLine ("level end: scene " + Application.loadedLevelName + ", stars " + tc.LevelStars + ", XP " + tc.TotalXP);
 	}
 
-	/// <summary>
-	/// Boards passengers: the door button opens the doors, and once they are in, closes them.
-	/// </summary>
 	static void Board(string platform)
 	{
-		Level (platform + ": door button");
-		tc.DoorButtonAction ();
-		Level (platform + ": doors open");
-		Host.Run (2.1f);
-		Level (platform + ": passengers in");
-		tc.DoorButtonAction ();
-		Host.Run (1.1f);
-		Level (platform + ": doors closed");
+		Scenes.Board (stage => Level (platform + ": " + stage));
 	}
 
 	static void Menu(string step, TrainSelection menu)

@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -29,6 +30,23 @@ public static class Scenes {
 	{
 		ObjectivePopUp.instance.gameObject.SetActive (false);
 		TrainController.instance.ShowDoorButton ();
+	}
+
+	/// <summary>
+	/// Boards passengers: the door button opens the doors, and once they are in, closes them; step
+	/// is told each stage as it is reached.
+	/// </summary>
+	public static void Board(Action<string> step)
+	{
+		TrainController tc = TrainController.instance;
+		step ("door button");
+		tc.DoorButtonAction ();
+		step ("doors open");
+		Host.Run (2.1f);
+		step ("passengers in");
+		tc.DoorButtonAction ();
+		Host.Run (1.1f);
+		step ("doors closed");
 	}
 
 	static GameObject Obj(string name, Transform parent = null, bool active = true)

@@ -36,17 +36,11 @@ static class Play
 	{
 		TrainController tc = Level(level);
 		Scenes.ObjectiveButton();
-		Board(tc);
+		Board();
 		return tc;
 	}
 
-	public static void Board(TrainController tc)
-	{
-		tc.DoorButtonAction();
-		Host.Run(2.1f);
-		tc.DoorButtonAction();
-		Host.Run(1.1f);
-	}
+	public static void Board() => Scenes.Board(stage => { });
 
 	public static void Enter(string trigger) => Scenes.Enter(GameObject.Find(trigger), GameObject.Find("EngineCollider"));
 	public static bool Shown(string name) => GameObject.Find(name) != null;

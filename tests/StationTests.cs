@@ -54,7 +54,7 @@ public class StationTests
 		Assert.Equal(1, tc.StationsReached);
 		Host.Run(1);
 		Assert.Equal(0, tc.Scon.engineRb.velocity.magnitude);
-		Play.Board(tc);
+		Play.Board();
 		Assert.False(tc.inAction || Play.Shown("ActionCamera"));
 		Assert.Equal("More Passengers are waiting", tc.msgText.text);
 		Assert.True(Play.Shown("Message") && Play.Shown("HUD"));
@@ -69,7 +69,7 @@ public class StationTests
 	{
 		TrainController tc = Play.Started();
 		Play.Enter("Station 1");
-		Play.Board(tc);
+		Play.Board();
 		tc.updateXP(xp);
 		Play.Enter("Station 2");
 		Assert.Equal(Gamestate.LevelCompleted, tc.State);
